@@ -110,6 +110,14 @@ namespace UnityEngine
             return default;
         }
 
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (var c in components)
+                if (c is T t && !c.destroyed) list.Add(t);
+            return list.ToArray();
+        }
+
         public T GetComponentInChildren<T>()
         {
             if (!activeInHierarchy && !isAsset) return default;
@@ -200,6 +208,9 @@ namespace UnityEngine
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public Transform root => parentTransform == null ? this : parentTransform.root;
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = value; }
