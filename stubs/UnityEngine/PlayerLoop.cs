@@ -277,13 +277,19 @@ namespace UnityEngine
 
             if (Input.GetMouseButtonDown(0)) MouseDown();
 
-            var snapshot = behaviours.ToArray();
-            foreach (var mb in snapshot)
-                if (!mb.destroyed && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy)
+            // Objects that a Start activates or creates start in the same pass.
+            for (int pass = 0; pass < 10; pass++)
+            {
+                var starting = behaviours.Where(mb => !mb.destroyed && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy).ToArray();
+                if (starting.Length == 0) break;
+                foreach (var mb in starting)
                 {
+                    if (mb.destroyed || mb.started || !mb.gameObject.activeInHierarchy) continue;
                     mb.started = true;
                     Call(mb, "Start");
                 }
+            }
+            var snapshot = behaviours.ToArray();
             foreach (var mb in snapshot)
                 if (!mb.destroyed && mb.started && mb.enabled && mb.gameObject.activeInHierarchy)
                     Call(mb, "Update");

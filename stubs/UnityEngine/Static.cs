@@ -125,7 +125,7 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+        private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
 
