@@ -318,6 +318,7 @@ namespace Host
             tips.tipText = Text("提示文本", tips.transform);
             tips.tipText.gameObject.SetActive(false);
             BuildLevelUI(uiManager, ui);
+            uiManager.rollTurf.index = lv.roll;
 
             var cardCanvas = Canvas("卡片界面", cam);
             BuildCardUI(cardCanvas.AddComponent<CardUIManager>(), lv);

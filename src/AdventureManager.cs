@@ -74,6 +74,7 @@ public class AdventureManager : MonoBehaviour
         save.isGloveUnlockData = isGloveUnlock;
         save.isProp3UnlockData = isProp3Unlock;
         save.difficultNumData = difficultNum;
+        save.lastPlantCardListData = lastPlantCardList;
         return save;
     }
 
@@ -125,6 +126,7 @@ public class AdventureManager : MonoBehaviour
             // raised to 1, the same default used when no save exists.
             if (_saveData.difficultNumData < 1) difficultNum = 1;
             else difficultNum = _saveData.difficultNumData;
+            if (_saveData.lastPlantCardListData != null) lastPlantCardList = _saveData.lastPlantCardListData;
         }
     }
 

@@ -261,6 +261,8 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
         PutShovelAndGloveBack();
         //添加植物到手天
         HandManager.Instance.AddPlantToHand(plantType);
+        //卡槽中的卡片取消选中效果
+        CancelCardListCardsOnHand();
         //开启选中效果
         isThisCardOnHand = true;
         //播放卡片选中的音效
@@ -389,12 +391,21 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
         PutShovelAndGloveBack();
         //添加植物到手天
         HandManager.Instance.AddPlantToHand(plantType);
+        //卡槽中的卡片取消选中效果
+        CancelCardListCardsOnHand();
         //开启选中效果
         isThisCardOnHand = true;
         //播放卡片选中的音效
         AudioManager.Instance.PlayChooseCardSfx();
         //视觉上卡片变灰
         ShowGray();
+    }
+    //卡槽中的卡片取消选中效果，种下的植物只算在这张卡片上
+    private void CancelCardListCardsOnHand()
+    {
+        if (CardUIManager.Instance.cardListUI == null) return;
+        for (int i = 0; i < CardUIManager.Instance.cardListUI.cardList.Count; i++)
+            CardUIManager.Instance.cardListUI.cardList[i].isThisCardOnHand = false;
     }
     #endregion
     #region 公共方法

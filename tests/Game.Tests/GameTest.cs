@@ -60,5 +60,30 @@ public abstract class GameTest
     protected static T[] Live<T>() where T : Component =>
         PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 
+    /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
+    protected static bool Within(float seconds, Func<bool> condition)
+    {
+        for (float t = 0; t <= seconds; t += PlayerLoop.Step)
+        {
+            if (condition()) return true;
+            PlayerLoop.Frame();
+        }
+        return false;
+    }
+
     protected static void NoErrors() => Assert.Empty(PlayerLoop.Errors);
+}
+
+public static class Saves
+{
+    /// <summary>Writes a save that unlocks every card and the given number of adventure levels.</summary>
+    public static void UnlockAll(int levels = 30)
+    {
+        var am = AdventureManager.Instance;
+        am.isAdventureUnlockList = Enumerable.Repeat(true, levels).ToList();
+        am.isWhiteCardUnlockList = Enumerable.Repeat(true, 26).ToList();
+        am.isGreenCardUnlockList = Enumerable.Repeat(true, 3).ToList();
+        am.isPurpleCardUnlockList = Enumerable.Repeat(true, 4).ToList();
+        am.Save();
+    }
 }
