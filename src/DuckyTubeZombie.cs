@@ -28,7 +28,7 @@ public class DuckyTubeZombie : BasicZombie
         underWaterMask.gameObject.SetActive(false);
 
         //判断是否在水路上
-        currentCell = CellManager.Instance.GetCellByWorldPos(_pos);
+        currentCell = CellManager.Instance.GetCellByWorldPos(transform.position);
         if (currentCell.cellType == CellType.池水) EnterWater();
         else EnterLand();
     }

@@ -891,7 +891,7 @@ public class ZombieManager : MonoBehaviour
         TranslationToSpawnEndState();
         foreach (Zombie zombie in zombieList)
         {
-            if (zombie != zombieInHouse)
+            if (zombie != null && zombie != zombieInHouse)
                 zombie.TranslationToPause();
         }
     }

@@ -57,6 +57,21 @@ public abstract class GameTest
         return CellManager.Instance.GetCellByPoint(column, line).CurrentPlantOnCell;
     }
 
+    /// <summary>A zombie from the pool, walking in its lane from x, as the zombie manager creates one.</summary>
+    protected static Zombie Spawn(ZombieType type, int line, float x)
+    {
+        var zombie = PoolManager.Instance.GetObj(ZombieManager.Instance.GetZombieObjByType(type)).GetComponent<Zombie>();
+        zombie.InitZombie(line, ZombieManager.Instance.CurrentOrderNum, new Vector3(x, 0));
+        return zombie;
+    }
+
+    /// <summary>A plant from the pool on a cell, as a random box creates one.</summary>
+    protected static Plant Grow(PlantType type, int column, int line)
+    {
+        PlantManager.Instance.CreatePlant(type, CellManager.Instance.GetCellByPoint(column, line));
+        return PlantManager.Instance.plantList.Last();
+    }
+
     protected static T[] Live<T>() where T : Component =>
         PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 

@@ -290,3 +290,215 @@ public class LevelKindTests : GameTest
         NoErrors();
     }
 }
+
+public class BowlingFogCartTests : GameTest
+{
+    [Fact]
+    public void BowlingNutsRollStrikeAndTheCrabClawFliesOn()
+    {
+        Load("冒险关卡5");
+        var nut = Grow(PlantType.巨蟹坚果保龄球, 0, 2);
+        var zombie = Spawn(ZombieType.普通僵尸, 2, 0);
+        Assert.Null(CellManager.Instance.GetCellByPoint(0, 2).CurrentPlantOnCell);
+
+        Assert.True(Within(5, () => zombie.currentHP < zombie.maxHP));
+        Assert.Single(Live<CrabClawBullet>());
+        Run("wait 0.3");
+        Assert.NotEqual(0, nut.transform.position.y - Cell(0, 2).y, 1);
+        NoErrors();
+    }
+
+    [Fact]
+    public void TheBoomNutExplodesOverThreeByThreeCells()
+    {
+        Load("冒险关卡5");
+        var inLane = Spawn(ZombieType.普通僵尸, 2, 0);
+        var above = Spawn(ZombieType.普通僵尸, 3, 0);
+        var far = Spawn(ZombieType.普通僵尸, 0, 0);
+        Grow(PlantType.爆炸坚果保龄球, 0, 2);
+
+        Assert.True(Within(5, () => !inLane.gameObject.activeSelf));
+        Assert.False(above.gameObject.activeSelf);
+        Assert.True(far.gameObject.activeSelf);
+        Assert.Empty(PlantManager.Instance.plantList);
+        Assert.True(Within(2, () => Live<PinkStarBullet>().Length > 0));
+    }
+
+    [Fact]
+    public void FogCoversTheRightSideAndLightSourcesClearIt()
+    {
+        Saves.UnlockAll();
+        Battle("冒险关卡26", "天秤树桩", "天坛路灯", "平方射手");
+        Run("wait 2");
+        var mist = MistManager.Instance;
+        Assert.True(mist.isThickFog);
+        Assert.Equal(60, mist.mistList.Count);
+        Assert.All(mist.mistList, m => Assert.True(m.transform.position.x >= 0.4f));
+
+        SunManager.Instance.AddSun(1000);
+        var lantern = Grow(PlantType.天坛路灯, 7, 4);
+        Run("wait 2");
+        Assert.All(mist.mistList.Where(m => Vector2.Distance(m.transform.position, lantern.transform.position) < 2.5f), m => Assert.True(m.sr.color.a < 0.05f));
+        Assert.Contains(mist.mistList, m => m.sr.color.a > 0.3f);
+
+        Grow(PlantType.天秤树桩, 5, 1);
+        Grow(PlantType.平方射手, 4, 1);
+        Spawn(ZombieType.普通僵尸, 1, 6);
+        Assert.True(Within(5, () => BulletManager.Instance.fireStarBulletList.Count > 0));
+        var fire = BulletManager.Instance.fireStarBulletList[0];
+        Run("wait 0.6");
+        Assert.Contains(mist.mistList, m => m.isIlluminated && Vector2.Distance(m.transform.position, fire.transform.position) < 1.5f);
+    }
+
+    [Fact]
+    public void AZombieReachingACartStartsItAndItCrushesItsRow()
+    {
+        Battle("冒险关卡4", "平方射手");
+        var first = Spawn(ZombieType.普通僵尸, 1, -6.8f);
+        var second = Spawn(ZombieType.普通僵尸, 1, 0);
+        var otherLane = Spawn(ZombieType.普通僵尸, 2, -4);
+        Assert.True(Within(4, () => Find("小推车1").GetComponent<Rigidbody2D>().velocity.x > 0));
+        Assert.True(Within(3, () => !second.gameObject.activeSelf));
+        Assert.False(first.gameObject.activeSelf);
+        Assert.True(otherLane.gameObject.activeSelf);
+        Run("wait 5");
+        Assert.Null(Find("小推车1"));
+    }
+
+    [Fact]
+    public void ThePoolCleanerClearsWaterZombies()
+    {
+        Battle("冒险关卡21", "平方射手");
+        var ducky = Spawn(ZombieType.鸭子救生圈僵尸, 2, -6.8f);
+        Assert.True(Within(4, () => !ducky.gameObject.activeSelf));
+        Assert.True(Find("泳池清理车2").GetComponent<Rigidbody2D>().velocity.x > 0);
+        NoErrors();
+    }
+}
+
+public class PauseWinFailTests : GameTest
+{
+    [Fact]
+    public void EscPausesAndResumesAndTheSpeedAndCardLayerKeysWork()
+    {
+        Battle("冒险关卡4", "平方射手");
+        Run("key Escape");
+        Assert.NotNull(Find("菜单界面"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(Find("背景音乐2").GetComponent<AudioSource>().isPlaying);
+        Run("key Alpha3");
+        Assert.Equal(0, Time.timeScale);
+        Run("click 全屏开关", "click 返回游戏按键");
+        Assert.Null(Find("菜单界面"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Screen.fullScreen);
+        Assert.True(Find("背景音乐2").GetComponent<AudioSource>().isPlaying);
+
+        Run("key Alpha3");
+        Assert.Equal(0.1f, Time.timeScale);
+        Run("key Alpha4");
+        Assert.Equal(2.5f, Time.timeScale);
+        Run("key Alpha4");
+        Assert.Equal(1, Time.timeScale);
+        Run("key Alpha5");
+        Assert.Equal("UI", CardUIManager.Instance.GetComponent<Canvas>().sortingLayerName);
+        Run("click 卡槽层级按键");
+        Assert.Equal("卡槽", CardUIManager.Instance.GetComponent<Canvas>().sortingLayerName);
+    }
+
+    [Fact]
+    public void TheMenuButtonsRestartTheLevelOrLeaveIt()
+    {
+        Battle("冒险关卡4", "平方射手");
+        var level = LVManager.Instance;
+        Run("click 菜单按键", "click 重新开始按键");
+        Assert.Equal("冒险关卡4", Scene);
+        Assert.NotSame(level, LVManager.Instance);
+        Assert.Equal(1, Time.timeScale);
+
+        Run("wait 4", "click 菜单按键", "click 返回选关按键");
+        Assert.Equal("AdventureMenuScene", Scene);
+        Load("冒险关卡4");
+        Run("click 菜单按键", "click 返回主菜单按键");
+        Assert.Equal("MenuScene", Scene);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    /// <summary>Plays the level's waves to the end, clearing the field as plants would.</summary>
+    private static Reward PlayToTheEnd()
+    {
+        Assert.True(Within(300, () =>
+        {
+            if (Live<Reward>().Length > 0) return true;
+            if (ZombieManager.Instance.zombieList.Any(z => z != null && z.transform.position.x < 7)) ZombieManager.Instance.KillAllZombie();
+            return false;
+        }));
+        Run("wait 1.5");
+        return Live<Reward>().Single();
+    }
+
+    [Fact]
+    public void ClickingTheRewardWinsUnlocksSavesAndNextLevelLoadsTheNext()
+    {
+        Battle("冒险关卡4", "平方射手");
+        var reward = PlayToTheEnd();
+        MouseAt(reward.transform.position);
+        Run("down", "up", "wait 3.5");
+        Assert.True(LVManager.Instance.isGameEnd);
+        Assert.NotNull(Find("战利品界面"));
+
+        var save = File.ReadAllText(Path.Combine(Application.persistentDataPath, "Adventure.data"));
+        Assert.True(AdventureManager.Instance.isAdventureUnlockList[4]);
+        Assert.True(AdventureManager.Instance.isShovelUnlock);
+        Assert.True(AdventureManager.Instance.isWhiteCardUnlockList[3]);
+        Assert.Contains("\"isShovelUnlockData\":true", save);
+
+        Run("click 战利品界面下一关按键");
+        Assert.Equal("冒险关卡5", Scene);
+        NoErrors();
+    }
+
+    [Fact]
+    public void WinningChallengesUnlocksThePurpleCardOfTheirGroupAndBackGoesToTheChallengeMenu()
+    {
+        AdventureManager.Instance.isChallengFinishList = new[] { false, true, true }.ToList();
+        AdventureManager.Instance.Save();
+        Battle("挑战关卡1", "平方射手");
+        var reward = PlayToTheEnd();
+        MouseAt(reward.transform.position);
+        Run("down", "up", "wait 3.5");
+        Assert.True(AdventureManager.Instance.isChallengFinishList[0]);
+        Assert.True(AdventureManager.Instance.isPurpleCardUnlockList[1]);
+        Assert.False(AdventureManager.Instance.isPurpleCardUnlockList[2]);
+
+        Run("click 战利品界面返回选关界面按键");
+        Assert.Equal("挑战模式_菜单", Scene);
+    }
+
+    [Fact]
+    public void TheFirstZombieIntoTheHouseEndsTheLevelWithTheFailScreen()
+    {
+        Battle("冒险关卡4", "平方射手");
+        var plant = Plant("平方射手", 3, 3);
+        ZombieManager.Instance.KillAllZombie();
+        var other = Spawn(ZombieType.普通僵尸, 2, 5);
+        var intruder = Spawn(ZombieType.普通僵尸, 0, -8.65f);
+        // A dead zombie leaves an empty slot in the zombie list.
+        Spawn(ZombieType.普通僵尸, 4, 5).Die();
+        Run("wait 0.5");
+
+        Assert.True(LVManager.Instance.isGameEnd);
+        Assert.Same(intruder, ZombieManager.Instance.zombieInHouse);
+        Assert.False(other.anim.enabled);
+        Assert.False(plant.anim.enabled);
+        Assert.Null(Find("菜单按键"));
+        Run("wait 4.5");
+        Assert.NotNull(Find("失败结算"));
+        Assert.Equal(LVManager.Instance.entranceOfHouse.position.x, intruder.transform.position.x, 1);
+
+        Run("click 失败重新开始按键");
+        Assert.Equal("冒险关卡4", Scene);
+        Assert.False(LVManager.Instance.isGameEnd);
+        NoErrors();
+    }
+}
