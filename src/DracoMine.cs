@@ -93,10 +93,14 @@ public class DracoMine : AttackPlant
     // 引爆
     private IEnumerator Boom()
     {
-        // The blast waits one short frame, then removes the mine through Die.
+        // The blast waits one short frame, then removes the mine through Die; disarmed first, so
+        // dying does not blow it up a second time.
         yield return new WaitForSeconds(0.001f);
 
         BoomZombie();
+
+        // 已经爆炸过，死亡时不再爆炸
+        isReady = false;
 
         // 自身死亡
         Die();
