@@ -31,6 +31,6 @@ public class PoleInSoil : ZombieObstacle
 
         AudioManager.Instance.PlayClipSfx();
 
-        SelfDestroy();
+        Die();
     }
 }
