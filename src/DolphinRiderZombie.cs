@@ -427,9 +427,9 @@ public class DolphinRiderZombie : Zombie
     {
         base.EatPlantEvent(_eatPlant);
 
-        // The dolphin is released only when this bite killed the plant; a surviving plant gives
-        // nothing.
-        if (_eatPlant != null && _eatPlant.currentHP <= 0)
+        // The dolphin is released only when this bite killed the plant and the rider still has it;
+        // a surviving plant gives nothing.
+        if (_eatPlant != null && _eatPlant.currentHP <= 0 && isHaveDolphin)
         {
             if (isInWater) CreateADolphinZombie();
             else CreateAStrandedDolphin();

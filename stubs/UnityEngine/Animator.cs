@@ -49,8 +49,9 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
+            // A state that is already playing is not restarted by its own trigger.
             var s = runtimeAnimatorController?.states.FirstOrDefault(x => x.trigger == name);
-            if (s != null) Enter(s);
+            if (s != null && s != current) Enter(s);
         }
 
         public void SetBool(string name, bool value)
@@ -63,7 +64,7 @@ namespace UnityEngine
                 var s = runtimeAnimatorController.states.FirstOrDefault(x => x.boolName == name);
                 if (s != null) Enter(s);
             }
-            else if (current != null && current.boolName == name) Enter(Resting());
+            else if (current != null && current.boolName == name) Enter(Resting(current));
         }
 
         public void Play(string stateName) => Play(stateName, 0, 0);
@@ -77,11 +78,12 @@ namespace UnityEngine
             if (normalizedTime == 0) firedUpTo = -1e-6f;
         }
 
-        /// <summary>The state to rest in: one whose bool is set, else the default.</summary>
-        private AnimatorState Resting()
+        /// <summary>Where a state goes when it ends or its bool turns false: a state whose bool is set, else its next, else the default.</summary>
+        private AnimatorState Resting(AnimatorState from)
         {
             var c = runtimeAnimatorController;
-            return c.states.FirstOrDefault(x => x.boolName != null && GetBool(x.boolName))
+            return c.states.FirstOrDefault(x => x.boolName != null && x != from && GetBool(x.boolName))
+                ?? c.states.FirstOrDefault(x => from?.next != null && x.name == from.next)
                 ?? c.states.FirstOrDefault(x => x.name == c.defaultState);
         }
 
@@ -126,7 +128,7 @@ namespace UnityEngine
                 else
                 {
                     float rest = stateTime - s.length;
-                    var next = s.next != null ? runtimeAnimatorController.states.FirstOrDefault(x => x.name == s.next) : Resting();
+                    var next = Resting(s);
                     if (next == null || next == s) { stateTime = s.length; return; }
                     Enter(next);
                     stateTime = rest;

@@ -29,6 +29,11 @@ public class PlantRuleTests : GameTest
     {
         Load("冒险关卡4");
         var plant = Grow(PlantType.平方射手, 2, 2);
+        var white = plant.srArray[0].material.color;
+        plant.TakeDamage(10);
+        Assert.Equal(white.r + 0.25f, plant.srArray[0].material.color.r, 3);
+        Run("wait 0.2");
+        Assert.Equal(white, plant.srArray[0].material.color);
         plant.TranslationToFreezeState(2);
         Assert.Equal(0, plant.anim.speed);
         Assert.Single(Live<IcicleEft>());
@@ -40,12 +45,12 @@ public class PlantRuleTests : GameTest
         Assert.Equal(AbnormalState.常态, plant.abnormalState);
         Assert.Equal(1, plant.anim.speed);
 
-        // A tick a second takes 5 % of the current HP: 300, 285, 271.
+        // A tick a second takes 5 % of the current HP: 290, 276, 263.
         plant.TranslationToPoisoned(2.5f);
         Run("wait 1.05");
-        Assert.Equal(285, plant.currentHP);
+        Assert.Equal(276, plant.currentHP);
         Run("wait 1");
-        Assert.Equal(271, plant.currentHP);
+        Assert.Equal(263, plant.currentHP);
         Run("wait 1");
         Assert.Equal(AbnormalState.常态, plant.abnormalState);
         plant.TranslationToElectricShockState(1);
@@ -453,5 +458,35 @@ public class PlantKindTests : GameTest
         Spawn(ZombieType.铁桶僵尸, 2, 3);
         Assert.True(Within(3, () => Live<MoonElfBullet>().Length == 1));
         Assert.Equal(0, moon.moonlightProduced);
+    }
+}
+
+/// <summary>What the bullets do to the zombie they hit, fired as the plants fire them.</summary>
+public class BulletTests : GameTest
+{
+    private static T Fire<T>(GameObject prefab) where T : Bullet => PoolManager.Instance.GetObj(prefab).GetComponent<T>();
+
+    [Fact]
+    public void PoisonedSporesPoisonFireStarsBurnAndRamHornsBounceOn()
+    {
+        Load("冒险关卡4");
+        var conf = GameManager.Instance.BulletConf;
+        var poisoned = Spawn(ZombieType.普通僵尸, 0, 2);
+        Fire<PoisonedSporeBullet>(conf.poisonedSporeBullet).InitSporeBullet(20, new Vector3(0, Cell(0, 0).y + 0.3f), 5, Vector3.right, true, 0);
+        Assert.True(Within(1, () => poisoned.abnormalState == AbnormalState.中毒状态));
+
+        var burnt = Spawn(ZombieType.普通僵尸, 1, 2);
+        burnt.TranslationToColdState(10);
+        Fire<FireStarBullet>(conf.fireStarBullet).InitStarBullet(40, new Vector3(0, Cell(0, 1).y + 0.3f), new Vector2(5, 0), true, 1, Cell(0, 1).y);
+        Assert.True(Within(1, () => burnt.abnormalState == AbnormalState.烧伤状态));
+        Assert.Equal(230, burnt.currentHP);
+        Assert.Empty(BulletManager.Instance.fireStarBulletList);
+
+        var first = Spawn(ZombieType.普通僵尸, 3, 2);
+        var second = Spawn(ZombieType.普通僵尸, 4, 2.5f);
+        Fire<RamHornBullet>(conf.ramHornBullet).InitCatapultBullet(20, new Vector3(0, Cell(0, 3).y + 0.3f), 6, Vector3.right);
+        Assert.True(Within(1, () => first.currentHP < 270));
+        Assert.True(Within(1, () => second.currentHP < 270));
+        NoErrors();
     }
 }

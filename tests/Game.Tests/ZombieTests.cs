@@ -221,3 +221,133 @@ public class LandZombieTests : GameTest
         NoErrors();
     }
 }
+
+/// <summary>The dancers, the perish zombies, the junior and the water zombies.</summary>
+public class SpecialZombieTests : GameTest
+{
+    [Fact]
+    public void TheDancingZombieCallsFourDancersWhoRiseFromTheSoilAndHealItWhenTheyFall()
+    {
+        Load("冒险关卡4");
+        Grow(PlantType.水瓶葵, 1, 2);
+        var leader = (DancingZombie)Spawn(ZombieType.舞王僵尸, 2, Cell(1, 2).x + 1);
+        Assert.True(Within(3, () => leader.backZombieList.All(d => d != null)));
+        var dancers = leader.backZombieList.ToArray();
+        Assert.Equal(new[] { 2, 2, 3, 1 }, dancers.Select(d => d.currentCell.point.y));
+        Assert.All(dancers, d => Assert.False(d.CanBeDetect()));
+        Assert.All(dancers, d => Assert.True(d.isLink));
+        Run("wait 1.1");
+        Assert.All(dancers, d => Assert.True(d.CanBeDetect()));
+
+        leader.TakeDamage(350);
+        dancers[2].Die();
+        Assert.Equal(600, leader.maxHP);
+        Assert.Equal(500, leader.currentHP);
+        Assert.Null(leader.backZombieList[2]);
+        NoErrors();
+    }
+
+    [Fact]
+    public void ThePerishCarSquishesPlantsMarksCellsWearsAndExplodes()
+    {
+        Load("冒险关卡4");
+        var pea = Grow(PlantType.平方射手, 3, 2);
+        var car = (PerishCarZombie)Spawn(ZombieType.湮滅车僵尸, 2, Cell(3, 2).x + 1);
+        Assert.True(Within(3, () => !pea.gameObject.activeSelf));
+        Assert.Contains(SpecialEffectManager.Instance.perishMarkList, m => m.bornCell.point.y == 2);
+        Assert.False(SpecialEffectManager.Instance.perishMarkList[0].bornCell.isUnlockCell);
+        car.TranslationToFreezeState(5);
+        Assert.Equal(AbnormalState.常态, car.abnormalState);
+        car.TakeDamage(600);
+        Assert.Same(car.halfCarShellSprite, car.carShellSr.sprite);
+
+        car.Die();
+        Assert.Single(Live<ParticleEftArray>());
+    }
+
+    [Fact]
+    public void ThePerishZombieTakesAPlantWithItAndIgnoresExplosionsAndCharm()
+    {
+        Load("冒险关卡4");
+        var pea = Grow(PlantType.平方射手, 3, 2);
+        var perish = Spawn(ZombieType.湮滅僵尸, 2, Cell(3, 2).x + 1);
+        perish.TakeDamageByExplosion(1800);
+        Assert.Equal(270, perish.currentHP);
+        Assert.True(Within(5, () => !pea.gameObject.activeSelf));
+        Assert.False(perish.gameObject.activeSelf);
+        Assert.Equal(2, Live<FireCombustion>().Length);
+    }
+
+    [Fact]
+    public void TheJuniorsSchoolbagThrowsATextbook()
+    {
+        Load("冒险关卡4");
+        var junior = (JuniorZombie)Spawn(ZombieType.小学生僵尸, 2, 2);
+        Assert.True(junior.isHaveShieldArmor);
+        junior.juniorTextbook.TakeDamage(400);
+        Run("wait 0.1");
+        Assert.False(junior.isHaveShieldArmor);
+        Grow(PlantType.平方射手, 0, 0);
+        junior.Die();
+        var bag = Live<JuniorSchoolbag>().Single();
+        bag.TakeDamage(300);
+        Assert.Single(Live<TextbookEft>());
+        Run("wait 3.2");
+        Assert.Empty(Live<TextbookEft>());
+        NoErrors();
+    }
+
+    [Fact]
+    public void DuckyZombiesSwimInWaterLanes()
+    {
+        Load("冒险关卡21");
+        var ducky = (DuckyTubeConeheadZombie)Spawn(ZombieType.鸭子救生圈路障僵尸, 3, Cell(9, 3).x);
+        Assert.False(ducky.isInWater);
+        Assert.True(Within(8, () => ducky.isInWater));
+        Assert.All(ducky.legPartList, l => Assert.False(l.activeSelf));
+        Assert.True(ducky.waterMask.gameObject.activeSelf);
+        ducky.TakeDamage(370);
+        Assert.False(ducky.conehead.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheSnorkelDivesOutOfSightAndSurfacesWithSomething()
+    {
+        Load("冒险关卡21");
+        var snorkel = Spawn(ZombieType.潜水僵尸, 2, Cell(8, 2).x);
+        Assert.True(Within(6, () => snorkel.isInWater && !snorkel.CanBeDetect()));
+        Assert.True(snorkel.CanBeDetectUnderWater());
+        Assert.True(Within(5, () => snorkel.CanBeDetect()));
+        Assert.True(Within(2, () => Live<FootballBulletEft>().Length + Live<ZombieTrophy>().Length + Live<MiniJokerBox>().Length == 1));
+        NoErrors();
+    }
+
+    [Fact]
+    public void TheDolphinRiderDivesLeapsAPlantAndItsDolphinSwimsBack()
+    {
+        Load("冒险关卡26");
+        Grow(PlantType.海豚菇, 4, 2);
+        var rider = (DolphinRiderZombie)Spawn(ZombieType.海豚骑士僵尸, 2, Cell(9, 2).x);
+        Assert.True(Within(5, () => rider.isInWater));
+        Assert.True(Within(10, () => !rider.isHaveDolphin));
+        Assert.True(rider.transform.position.x < Cell(4, 2).x);
+        var dolphin = Live<DolphinZombie>().Single();
+        float x = dolphin.transform.position.x;
+        Run("wait 1");
+        Assert.True(dolphin.transform.position.x > x);
+        Assert.True(Within(20, () => !dolphin.gameObject.activeSelf));
+    }
+
+    [Fact]
+    public void OnLandTheDolphinRiderStrandsOneDolphin()
+    {
+        Load("冒险关卡21");
+        var pea = Grow(PlantType.平方射手, 3, 0);
+        var rider = (DolphinRiderZombie)Spawn(ZombieType.海豚骑士僵尸, 0, Cell(3, 0).x + 1);
+        Assert.True(Within(5, () => !rider.isHaveDolphin));
+        Assert.Single(Live<StrandedDolphin>());
+        Assert.True(Within(6, () => !pea.gameObject.activeSelf));
+        Run("wait 0.5");
+        Assert.Single(Live<StrandedDolphin>());
+    }
+}
