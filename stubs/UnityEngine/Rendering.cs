@@ -84,25 +84,16 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>Particles are drawn by the renderer, which is not there; playing and collision planes have nothing to do.</summary>
     public sealed class ParticleSystem : Component
     {
-        private readonly List<Transform> planes = new List<Transform>();
+        public CollisionModule collision => new CollisionModule();
 
-        public bool isPlaying { get; private set; }
-        public CollisionModule collision => new CollisionModule(this);
-
-        public void Play() => isPlaying = true;
+        public void Play() { }
 
         public struct CollisionModule
         {
-            private readonly ParticleSystem system;
-            internal CollisionModule(ParticleSystem system) { this.system = system; }
-
-            public void SetPlane(int index, Transform transform)
-            {
-                while (system.planes.Count <= index) system.planes.Add(null);
-                system.planes[index] = transform;
-            }
+            public void SetPlane(int index, Transform transform) { }
         }
     }
 

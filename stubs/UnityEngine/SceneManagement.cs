@@ -37,8 +37,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => activeIndex < 0 ? default : new Scene { name = scenes[activeIndex].name, buildIndex = activeIndex };
 
-        public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene { name = scenes[buildIndex].name, buildIndex = buildIndex };
-
         /// <summary>Loads at the end of the frame.</summary>
         public static void LoadScene(int sceneBuildIndex)
         {

@@ -476,6 +476,18 @@ public class PauseWinFailTests : GameTest
     }
 
     [Fact]
+    public void TheNoteOfLevelNineLeadsOnToLevelTen()
+    {
+        Saves.UnlockAll(9);
+        Battle("冒险关卡9", "平方射手");
+        var reward = PlayToTheEnd();
+        Assert.Equal("纸条", reward.name.Replace("(Clone)", ""));
+        MouseAt(reward.transform.position);
+        Run("down", "up", "wait 3.5", "click 纸条下一关按键");
+        Assert.Equal("冒险关卡10", Scene);
+    }
+
+    [Fact]
     public void TheFirstZombieIntoTheHouseEndsTheLevelWithTheFailScreen()
     {
         Battle("冒险关卡4", "平方射手");

@@ -17,6 +17,8 @@ public class MenuTests : GameTest
     [Fact]
     public void MenuButtonsLoadTheirScenesOrShowTheirPanels()
     {
+        Run("hover 冒险模式按键");
+        Assert.True(Find("轻击音效").GetComponent<AudioSource>().isPlaying);
         Run("click 迷你游戏按键");
         Assert.NotNull(Find("敬请期待界面"));
         Run("click 关闭敬请期待按键");
