@@ -245,14 +245,14 @@ public class RewardManager : MonoBehaviour
 
     /// <summary>
     /// Returns true only if every challenge from _startOrder to _endOrder, both inclusive, is
-    /// finished. An index past the list end throws.
+    /// finished. An index past the list end counts as not finished.
     /// </summary>
     private bool IsPurpleCardShouldUnlock(int _startOrder, int _endOrder)
     {
         bool flag = true;
         for (int i = _startOrder; i < _endOrder + 1; i++)
         {
-            if (!AdventureManager.Instance.isChallengFinishList[i]) { flag = false; break; }
+            if (i >= AdventureManager.Instance.isChallengFinishList.Count || !AdventureManager.Instance.isChallengFinishList[i]) { flag = false; break; }
         }
         return flag;
     }

@@ -471,6 +471,9 @@ public class PauseWinFailTests : GameTest
         Assert.True(AdventureManager.Instance.isPurpleCardUnlockList[1]);
         Assert.False(AdventureManager.Instance.isPurpleCardUnlockList[2]);
 
+        Assert.Contains("\"isChallengFinishListData\":[true,true,true", File.ReadAllText(Path.Combine(Application.persistentDataPath, "Adventure.data")));
+        NoErrors();
+
         Run("click 战利品界面返回选关界面按键");
         Assert.Equal("挑战模式_菜单", Scene);
     }
