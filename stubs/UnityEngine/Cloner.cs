@@ -15,12 +15,6 @@ namespace UnityEngine
         internal static T Instantiate<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (original is ScriptableObject so)
-            {
-                var copy = (ScriptableObject)Activator.CreateInstance(so.GetType(), true);
-                new Cloner().CopySerialized(so, copy, typeof(ScriptableObject));
-                return (T)(Object)copy;
-            }
             GameObject sourceRoot = original as GameObject ?? ((Component)(Object)original).gameObject;
             var cloner = new Cloner();
             GameObject root = cloner.CloneTree(sourceRoot);
