@@ -106,7 +106,7 @@ namespace Host
             var difficult = menu.adjustDifficultPanel.AddComponent<AdjustDifficultUI>();
             var slider = UI("难度调节滑条", difficult.transform).AddComponent<Slider>();
             slider.minValue = 1;
-            slider.maxValue = 3;
+            slider.maxValue = 2;
             slider.wholeNumbers = true;
             slider.value = 1;
             slider.onValueChanged.AddPersistentListener(difficult, "OnAddEventWhenSliderChange");

@@ -346,5 +346,6 @@ public class CardUIManager : MonoBehaviour
         {
             AdventureManager.Instance.lastPlantCardList.Add(cardListUI.cardList[i].plantType);
         }
+        AdventureManager.Instance.Save();
     }
 }

@@ -355,7 +355,8 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void OnBackToChooseLvScene()
     {
-        // Does not reset timeScale or kill tweens, unlike restart.
+        // Closing the menu first restores timeScale 1 and unpauses audio before leaving.
+        if (isPause) OnCloseMenuButtonClick();
         PoolManager.Instance.Clear();
         SceneManager.LoadScene("AdventureMenuScene");
     }

@@ -36,9 +36,9 @@ public class LevelTests : GameTest
     public void UseLastCardsReaddsTheLastLoadout()
     {
         Battle("冒险关卡4", "平方射手");
-        // A win saves the progress, the loadout with it.
-        AdventureManager.Instance.Save();
-        Load("冒险关卡4");
+        // The level is left unwon: the loadout was saved when it was recorded.
+        Run("click 菜单按键", "click 返回主菜单按键");
+        Load("冒险关卡6");
         Run("click 重选上次卡片按键", "wait 1");
         Assert.Equal(new[] { PlantType.平方射手 }, CardUIManager.Instance.cardListUI.cardList.Select(c => c.plantType));
     }
@@ -418,7 +418,9 @@ public class PauseWinFailTests : GameTest
 
         Run("wait 4", "click 菜单按键", "click 返回选关按键");
         Assert.Equal("AdventureMenuScene", Scene);
+        Assert.Equal(1, Time.timeScale);
         Load("冒险关卡4");
+        Assert.Equal(2.7f, Camera.main.transform.position.x, 2);
         Run("click 菜单按键", "click 返回主菜单按键");
         Assert.Equal("MenuScene", Scene);
         Assert.Equal(1, Time.timeScale);

@@ -64,7 +64,8 @@ public class MenuTests : GameTest
     [Fact]
     public void ConfirmedDifficultyIsSavedShownInALevelAndAtTwoGrowsTheWaves()
     {
-        Run("click 选项功能按键", "type 难度调节滑条 2");
+        // The slider stops at 2, the highest difficulty the waves know.
+        Run("click 选项功能按键", "type 难度调节滑条 3");
         Assert.Equal("当前难度：2", Find("难度提示文本").GetComponent<TMPro.TMP_Text>().text);
         Run("click 确认难度调节按键");
         Assert.Null(Find("难度调节界面"));
