@@ -27,8 +27,13 @@ public class WhiteSpikeBullet : Bullet
     private void OnTriggerEnter2D(Collider2D collision)
     {
         if (!BulletTarget.HitZombieSide(this, collision, out Zombie zombie)) return;
-        if (zombie != null) zombie.TakeDamage(attackValue);
+        if (zombie != null) HitZombie(zombie);
         CreateHitEffect();
+    }
+
+    protected virtual void HitZombie(Zombie _zombie)
+    {
+        _zombie.TakeDamage(attackValue);
     }
 
     protected override void CreateHitEffect() => BulletTarget.CreateBoomEft(GameManager.Instance.GameConf.whiteAirEft, transform.position);

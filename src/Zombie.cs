@@ -351,12 +351,14 @@ public class Zombie : Entity
 
         if (currentEatPlant != null)
         {
+            // The bite may kill a plant that charms this zombie, which clears currentEatPlant.
+            Plant eatPlant = currentEatPlant;
             // A pumpkin over the plant takes the bite first.
-            Plant bitePlant = currentEatPlant.DamagePlant();
+            Plant bitePlant = eatPlant.DamagePlant();
             if (bitePlant != null) bitePlant.TakeDamage(changeAttackValue);
             AudioManager.Instance.PlayZombieEatSfx();
-            if (currentEatPlant.currentHP <= 0) AudioManager.Instance.PlayZombieSwallowSfx();
-            EatPlantEvent(currentEatPlant);
+            if (eatPlant.currentHP <= 0) AudioManager.Instance.PlayZombieSwallowSfx();
+            EatPlantEvent(eatPlant);
         }
         else
         {

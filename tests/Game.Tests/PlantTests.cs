@@ -255,7 +255,11 @@ public class ShooterTests : GameTest
         var twin = (TwinCepheus)Grow(PlantType.双发仙王, 0, 0);
         Run("wait 0.1");
         Assert.Equal(2, twin.shootNum);
-        Grow(PlantType.平方射手, 1, 0);
+        var zombie = Spawn(ZombieType.普通僵尸, 0, Cell(7, 0).x);
+        Assert.True(Within(2, () => Live<BasicStarBullet>().Length == 2));
+        Assert.True(Within(3, () => zombie.currentHP < 270));
+
+        Grow(PlantType.平方射手, 1, 4);
         Run("wait 0.1");
         Assert.Equal(3, twin.shootNum);
     }
