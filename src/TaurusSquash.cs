@@ -39,7 +39,7 @@ public class TaurusSquash : AttackPlant
     // 跳到目标僵尸身上（动画事件）
     public void JumpToZombie()
     {
-        // A target that died meanwhile leaves the squash landing where the target was last.
+        // It lands where its target stands when the jump starts.
         transform.DOMove(new Vector3(targetZombie.DetectPos.x, transform.position.y), jumpTime).OnComplete(Squish);
     }
 
