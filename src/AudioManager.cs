@@ -7,10 +7,9 @@ public class AudioManager : MonoBehaviour
     [SerializeField] private AudioSource[] bgm;
 
     /// <summary>
-    /// Nothing in this class assigns sfx, so PlaySfxByNum and StopSfxByNum rely on it being set
-    /// before they are called.
+    /// Set in the inspector, as bgm is; PlaySfxByNum and StopSfxByNum index it.
     /// </summary>
-    private AudioSource[] sfx;
+    [SerializeField] private AudioSource[] sfx;
     //UI
     [Header("UI音效")]
     [Tooltip("UI按键音效")]

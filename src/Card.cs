@@ -143,6 +143,8 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
                 // is cleared before this one is set.
                 CardUIManager.Instance.cardListUI.cardList[i].isThisCardOnHand = false;
             }
+            //传送带、掉落的卡片也取消选中效果
+            CancelCardListCardsOnHand();
             //开启选中效果
             isThisCardOnHand = true;
             //播放卡片选中的音效
@@ -400,12 +402,17 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
         //视觉上卡片变灰
         ShowGray();
     }
-    //卡槽中的卡片取消选中效果，种下的植物只算在这张卡片上
+    //卡槽、传送带中的卡片和掉落的卡片（在CardUIManager下）取消选中效果，种下的植物只算在这张卡片上
     private void CancelCardListCardsOnHand()
     {
-        if (CardUIManager.Instance.cardListUI == null) return;
-        for (int i = 0; i < CardUIManager.Instance.cardListUI.cardList.Count; i++)
-            CardUIManager.Instance.cardListUI.cardList[i].isThisCardOnHand = false;
+        if (CardUIManager.Instance.cardListUI != null)
+            for (int i = 0; i < CardUIManager.Instance.cardListUI.cardList.Count; i++)
+                CardUIManager.Instance.cardListUI.cardList[i].isThisCardOnHand = false;
+        if (CardUIManager.Instance.conveyCardListUI != null)
+            for (int i = 0; i < CardUIManager.Instance.conveyCardListUI.conveyCardList.Count; i++)
+                CardUIManager.Instance.conveyCardListUI.conveyCardList[i].isThisCardOnHand = false;
+        foreach (Card card in CardUIManager.Instance.GetComponentsInChildren<Card>())
+            card.isThisCardOnHand = false;
     }
     #endregion
     #region 公共方法

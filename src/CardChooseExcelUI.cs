@@ -196,11 +196,9 @@ public class CardChooseExcelUI : MonoBehaviour
                     AdventureManager.Instance.isPurpleCardUnlockList.Add(false);
                 }
             }
-            else
-            {
-                if (AdventureManager.Instance.isPurpleCardUnlockList[i]) allPurplePlantCardsExcel[i].gameObject.SetActive(true);
-                else allPurplePlantCardsExcel[i].gameObject.SetActive(false);
-            }
+
+            if (AdventureManager.Instance.isPurpleCardUnlockList[i]) allPurplePlantCardsExcel[i].gameObject.SetActive(true);
+            else allPurplePlantCardsExcel[i].gameObject.SetActive(false);
         }
         // In challenge mode, each block of three levels reveals one more purple card. Example:
         // levelNum 4 gives 4 / 3 + 1 = 2, so purple card 2 is shown. The purple table needs more

@@ -72,7 +72,7 @@ public class Cart : MonoBehaviour
             // through the same branch without starting it again.
             if (!isStart) StartCart();  //如果没有启动则启动
             var zombie = collision.GetComponent<Zombie>();
-            if (cartType == CartType.草地小推车)
+            if (cartType == CartType.草地小推车 || cartType == CartType.屋顶小推车)
             {
                 zombie.DieByCart();  //碾压自己同行的僵尸
                 AudioManager.Instance.PlayCrushZombieSfx();  //播放撞击丧尸音效
@@ -107,8 +107,8 @@ public class Cart : MonoBehaviour
                 waterClearSr.transform.localPosition = new Vector3(waterClearSr.transform.localPosition.x, animYWhenStart);
                 AudioManager.Instance.PlayWaterClearCarSfx();  //播放泳池清理车启动的音效
                 break;
-            // A roof cart only moves and shows particles. It has no branch in OnTriggerEnter2D, so
-            // it does nothing to zombies.
+            // A roof cart only moves and shows particles here. It crushes zombies as the lawn cart
+            // does in OnTriggerEnter2D.
             case CartType.屋顶小推车:
                 break;
         }

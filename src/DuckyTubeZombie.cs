@@ -62,14 +62,15 @@ public class DuckyTubeZombie : BasicZombie
         base.MoveUpdate();
 
         // Entering and leaving the pool are both edge-triggered on isInWater, so splash effects
-        // and sounds fire once per crossing.
-        if (currentCell.cellType == CellType.池水 && !isInWater)
+        // and sounds fire once per crossing. More than 2 units past the first column's centre
+        // counts as out of the pool, whatever that cell is.
+        bool isOutOfPool = currentCell.point.x == 0 && Mathf.Abs(transform.position.x - currentCell.position.x) > 2;
+        if (currentCell.cellType == CellType.池水 && !isInWater && !isOutOfPool)
         {
             EnterWater();
         }
 
-        if ((currentCell.cellType != CellType.池水 && isInWater) ||
-            (currentCell.point.x == 0 && Mathf.Abs(transform.position.x - currentCell.position.x) > 2))
+        if ((currentCell.cellType != CellType.池水 || isOutOfPool) && isInWater)
         {
             EnterLand();
         }

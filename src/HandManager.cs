@@ -30,14 +30,19 @@ public class HandManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Picking a new card returns any plant already in hand to the pool first, so only one plant is
-    /// ever held.
+    /// Picking a new card returns any plant already in hand, and its preview, to the pool first, so
+    /// only one plant is ever held.
     /// </summary>
     public void AddPlantToHand(PlantType _plantType)
     {
         if (currentPlantOnHand != null)
         {
             currentPlantOnHand.PushSelfToPool();
+        }
+        if (plantInCell != null)
+        {
+            plantInCell.PushSelfToPool();
+            plantInCell = null;
         }
         Plant plant = PlantManager.Instance.GetPlantByType(_plantType).GetComponent<Plant>();
         if (plant == null)

@@ -180,14 +180,12 @@ public class JuniorZombie : Zombie
         //放置食人书包
         if (CanPlaceSchoolBag())
         {
-            // The schoolbag is taken from the pool before the cell null check, so a null cell
-            // leaves it uninitialised.
-            JuniorSchoolbag _juniorSchoolbag = PoolManager.Instance.
-                GetObj(GameManager.Instance.GameConf.juniorSchoolbag).GetComponent<JuniorSchoolbag>();
-
+            // The schoolbag is taken from the pool only once a cell is found, so it is always placed.
             currentCell = CellManager.Instance.GetCellByWorldPos(transform.position);
             if (currentCell != null)
             {
+                JuniorSchoolbag _juniorSchoolbag = PoolManager.Instance.
+                    GetObj(GameManager.Instance.GameConf.juniorSchoolbag).GetComponent<JuniorSchoolbag>();
                 //食人书包
                 _juniorSchoolbag.InitZombieObstacle(currentCell);
             }

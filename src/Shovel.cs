@@ -37,6 +37,12 @@ public class Shovel : MonoBehaviour
                 }
             }
         } 
+        else if (targetPlant != null)
+        {
+            // The cursor left the plant, so its highlight goes too.
+            targetPlant.RestoreBrightColor();
+            targetPlant = null;
+        }
     }
 
     /// <summary>

@@ -572,14 +572,14 @@ public class StarSeekerZombie : Zombie
     {
         if (CanPlaceStarLightBag())
         {
-            StarLightBag starLightBag = PoolManager.Instance.GetObj(GameManager.Instance.GameConf.starLightBag).GetComponent<StarLightBag>();
-            // The cell is worked out again from the zombie's current position, and if there is no
-            // cell there the bag is taken from the pool but not placed.
+            // The cell is worked out again from the zombie's current position, and the bag is
+            // taken from the pool only when there is a cell to place it in.
             currentCell = CellManager.Instance.GetCellByWorldPos(transform.position);
 
             // 初始化
             if (currentCell != null)
             {
+                StarLightBag starLightBag = PoolManager.Instance.GetObj(GameManager.Instance.GameConf.starLightBag).GetComponent<StarLightBag>();
                 starLightBag.InitZombieObstacle(currentCell);
             }
         }

@@ -63,11 +63,10 @@ public class ToolManager : MonoBehaviour
         float minDistance = 1000000f;
         for (int i = 0; i < zombieShieldArmorList.Count; i++)
         {
-            // The filter compares X distance against minDistance, but minDistance then stores the
-            // full 2D distance, so the two measures differ.
+            // The filter and minDistance both use the X distance, so the nearest shield in the lane wins.
             if (!zombieShieldArmorList[i].isBeCharmByZombie && zombieShieldArmorList[i].currentCell.point.y == _lineNum && Mathf.Abs(_position.x - zombieShieldArmorList[i].transform.position.x) < minDistance)
             {
-                minDistance = Vector2.Distance(_position, zombieShieldArmorList[i].transform.position);
+                minDistance = Mathf.Abs(_position.x - zombieShieldArmorList[i].transform.position.x);
                 targetShield = zombieShieldArmorList[i];
             }
         }

@@ -345,8 +345,10 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void OnBackMainScene()
     {
-        // Closing the menu first restores timeScale 1 and unpauses audio before leaving.
+        // Closing the menu first restores timeScale 1 and unpauses audio before leaving; a slow or
+        // quick time left on from the fail screen goes back to 1 too.
         if (isPause) OnCloseMenuButtonClick();
+        Time.timeScale = 1;
         PoolManager.Instance.Clear();
         SceneManager.LoadScene("MenuScene");
     }
@@ -355,8 +357,10 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void OnBackToChooseLvScene()
     {
-        // Closing the menu first restores timeScale 1 and unpauses audio before leaving.
+        // Closing the menu first restores timeScale 1 and unpauses audio before leaving; a slow or
+        // quick time left on from the fail screen goes back to 1 too.
         if (isPause) OnCloseMenuButtonClick();
+        Time.timeScale = 1;
         PoolManager.Instance.Clear();
         SceneManager.LoadScene("AdventureMenuScene");
     }

@@ -10,9 +10,16 @@ public class LevelTests : GameTest
     [Fact]
     public void ANormalLevelPansPicksCardsAndStartsTheBattle()
     {
+        // A save that knows fewer purple cards than the table holds: the others are locked.
+        AdventureManager.Instance.isPurpleCardUnlockList = new[] { true }.ToList();
+        AdventureManager.Instance.Save();
         Load("冒险关卡4");
         Assert.Equal(2.7f, Camera.main.transform.position.x, 2);
         Assert.NotNull(Find("选卡界面"));
+        Run("click 紫卡按键");
+        Assert.NotNull(Find("空间鳄梨卡片"));
+        Assert.Null(Find("神射手卡片"));
+        Run("click 白卡按键");
         Assert.False(CardUIManager.Instance.cardChooseExcelUI.rockTogetherButton.interactable);
         Assert.NotEmpty(Live<Zombie>());
 
@@ -237,12 +244,15 @@ public class LevelKindTests : GameTest
         Run("wait 5");
         Assert.Equal(2, belt.Count);
 
-        var card = belt[0];
-        Run("click " + card.plantType + "卡片");
+        // The card taken last is the one planted; the one held before stays on the belt.
+        Assert.True(Within(20, () => belt.Any(c => c.plantType != belt[0].plantType)));
+        var (held, card) = (belt[0], belt.First(c => c.plantType != belt[0].plantType));
+        Run("click " + held.plantType + "卡片", "click " + card.plantType + "卡片");
         MouseAt(Cell(1, 1));
         Run("down", "up", "wait 0.1");
         Assert.Equal(card.plantType, CellManager.Instance.GetCellByPoint(1, 1).CurrentPlantOnCell.plantType);
         Assert.DoesNotContain(card, belt);
+        Assert.Contains(held, belt);
         Assert.Equal(150, SunManager.Instance.sunPoint);
         NoErrors();
     }
@@ -517,5 +527,17 @@ public class PauseWinFailTests : GameTest
         Assert.Equal("冒险关卡4", Scene);
         Assert.False(LVManager.Instance.isGameEnd);
         NoErrors();
+
+        // Leaving from the fail screen ends a quick or slow time.
+        foreach (var (key, button, scene) in new[] { ("Alpha4", "失败返回主菜单按键", "MenuScene"), ("Alpha3", "失败返回选关按键", "AdventureMenuScene") })
+        {
+            Battle("冒险关卡4", "平方射手");
+            Run("key " + key);
+            Spawn(ZombieType.普通僵尸, 0, -8.65f);
+            Assert.True(Within(60, () => Find(button) != null));
+            Run("click " + button);
+            Assert.Equal(scene, Scene);
+            Assert.Equal(1, Time.timeScale);
+        }
     }
 }
