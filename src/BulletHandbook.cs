@@ -54,46 +54,46 @@ public class BulletHandbook : MonoBehaviour
         {
             // IndexOf returns the first match, so the same Button placed twice in a list would
             // open the first entry for both.
-            int num = starBulletList.IndexOf(starBulletList[i]);
-            // num is a fresh local each pass, so each lambda captures its own index rather than
+            int index = starBulletList.IndexOf(starBulletList[i]);
+            // index is a fresh local each pass, so each lambda captures its own index rather than
             // the final value of i.
-            starBulletList[i].onClick.AddListener(() => OpenStarBulletIntroductionBy(num));
+            starBulletList[i].onClick.AddListener(() => OpenStarBulletIntroductionBy(index));
         }
 
         for (int i = 0; i < penetrateBulletList.Count; i++)
         {
-            int num = penetrateBulletList.IndexOf(penetrateBulletList[i]);
-            penetrateBulletList[i].onClick.AddListener(() => OpenPenetrateBulletIntroductionBy(num));
+            int index = penetrateBulletList.IndexOf(penetrateBulletList[i]);
+            penetrateBulletList[i].onClick.AddListener(() => OpenPenetrateBulletIntroductionBy(index));
         }
 
         for (int i = 0; i < traceBulletList.Count; i++)
         {
-            int num = traceBulletList.IndexOf(traceBulletList[i]);
-            traceBulletList[i].onClick.AddListener(() => OpenTraceBulletIntroductionBy(num));
+            int index = traceBulletList.IndexOf(traceBulletList[i]);
+            traceBulletList[i].onClick.AddListener(() => OpenTraceBulletIntroductionBy(index));
         }
 
         for (int i = 0; i < throwBulletList.Count; i++)
         {
-            int num = throwBulletList.IndexOf(throwBulletList[i]);
-            throwBulletList[i].onClick.AddListener(() => OpenThrowBulletIntroductionBy(num));
+            int index = throwBulletList.IndexOf(throwBulletList[i]);
+            throwBulletList[i].onClick.AddListener(() => OpenThrowBulletIntroductionBy(index));
         }
 
         for (int i = 0; i < catapultBulletList.Count; i++)
         {
-            int num = catapultBulletList.IndexOf(catapultBulletList[i]);
-            catapultBulletList[i].onClick.AddListener(() => OpenCatapultBulletIntroductionBy(num));
+            int index = catapultBulletList.IndexOf(catapultBulletList[i]);
+            catapultBulletList[i].onClick.AddListener(() => OpenCatapultBulletIntroductionBy(index));
         }
 
         for (int i = 0; i < otherBulletList.Count; i++)
         {
-            int num = otherBulletList.IndexOf(otherBulletList[i]);
-            otherBulletList[i].onClick.AddListener(() => OpenOtherBulletIntroductionBy(num));
+            int index = otherBulletList.IndexOf(otherBulletList[i]);
+            otherBulletList[i].onClick.AddListener(() => OpenOtherBulletIntroductionBy(index));
         }
 
         for (int i = 0; i < zombieOtherBulletList.Count; i++)
         {
-            int num = zombieOtherBulletList.IndexOf(zombieOtherBulletList[i]);
-            zombieOtherBulletList[i].onClick.AddListener(() => OpenZombieOtherBulletIntroductionBy(num));
+            int index = zombieOtherBulletList.IndexOf(zombieOtherBulletList[i]);
+            zombieOtherBulletList[i].onClick.AddListener(() => OpenZombieOtherBulletIntroductionBy(index));
         }
 
         // Going back must hide this page's introductions and animations, or they would show on top

@@ -172,13 +172,13 @@ public class CellManager : MonoBehaviour
     {
         // Nearest cell by straight-line distance. Points outside the lawn still snap to the
         // closest edge cell; the result is null only when there are no cells.
-        float temp = 1000000;
+        float minDistance = 1000000;
         Cell retCell = null;
         for (int i = 0; i < cellList.Count; i++)
         {
-            if (Vector2.Distance(_worldPos, cellList[i].position) < temp)
+            if (Vector2.Distance(_worldPos, cellList[i].position) < minDistance)
             {
-                temp = Vector2.Distance(_worldPos, cellList[i].position);
+                minDistance = Vector2.Distance(_worldPos, cellList[i].position);
                 retCell = cellList[i];
             }
         }
@@ -218,15 +218,15 @@ public class CellManager : MonoBehaviour
     {
         // Only x distance is compared within the given row; the result is null when the row has no
         // cells.
-        float temp = 1000000;
+        float minDistance = 1000000;
         Cell retCell = null;
         for (int i = 0; i < cellList.Count; i++)
         {
             if(cellList[i].point.y == _lineNum)
             {
-                if(Mathf.Abs(cellList[i].position.x - _pos.x) < temp)
+                if(Mathf.Abs(cellList[i].position.x - _pos.x) < minDistance)
                 {
-                    temp = Mathf.Abs(cellList[i].position.x - _pos.x);
+                    minDistance = Mathf.Abs(cellList[i].position.x - _pos.x);
                     retCell = cellList[i];
                 }
             }

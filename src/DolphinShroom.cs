@@ -28,8 +28,8 @@ public class DolphinShroom : ShootPlant {
 
     public override void Shoot() {
         // Random.Range with ints excludes 100, so a value of 10 gives exactly a 10 percent chance.
-        var shoot = Random.Range(0, 100) < probabilityToShootPoisonedSporeBullet;
-        if (!shoot) {
+        var isShootPoisonedSporeBullet = Random.Range(0, 100) < probabilityToShootPoisonedSporeBullet;
+        if (!isShootPoisonedSporeBullet) {
             ShootSporeBullet();
         }
         else {

@@ -37,10 +37,10 @@ public class HandbookUIManager : MonoBehaviour
     {
         for (int i = 0; i < allHandbookButtonList.Count; i++)
         {
-            // num is a per-pass local, so each lambda keeps its own page index; a duplicate Button
+            // index is a per-pass local, so each lambda keeps its own page index; a duplicate Button
             // would map to its first position.
-            int num = allHandbookButtonList.IndexOf(allHandbookButtonList[i]);
-            allHandbookButtonList[i].onClick.AddListener(()=>OpenHandbookBy(num));
+            int index = allHandbookButtonList.IndexOf(allHandbookButtonList[i]);
+            allHandbookButtonList[i].onClick.AddListener(()=>OpenHandbookBy(index));
         }
         closeHandbookButton.onClick.AddListener(CloseHandbookInterface);
     }

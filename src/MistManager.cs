@@ -103,8 +103,8 @@ public class MistManager : MonoBehaviour
                 mist.SetAlpha(mistAlpha);
                 // Random.Range(-1, 1) on ints returns -1 or 0, so each tile is rotated 0 or 180
                 // degrees with equal odds.
-                int num = Random.Range(-1, 1) < 0 ? 0 : 180;
-                mist.transform.rotation = Quaternion.Euler(0f, 0f, num);
+                int rotationZ = Random.Range(-1, 1) < 0 ? 0 : 180;
+                mist.transform.rotation = Quaternion.Euler(0f, 0f, rotationZ);
                 mistList.Add(mist);
             }
         }

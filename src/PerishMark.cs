@@ -10,7 +10,7 @@ public class PerishMark : MonoBehaviour
     public Cell bornCell;
 
     /// <summary>在格子上留下记号，持续_value秒</summary>
-    public void InitPerishMark(Cell _bornCell, int _value)
+    public void InitPerishMark(Cell _bornCell, int _existTime)
     {
         bornCell = _bornCell;
         transform.position = bornCell.position;
@@ -21,7 +21,7 @@ public class PerishMark : MonoBehaviour
         Destroy(perishEft, 1f);
         AudioManager.Instance.PlayPerishSfx();
 
-        StartCoroutine(DelayRemove(_value));
+        StartCoroutine(DelayRemove(_existTime));
     }
 
     private IEnumerator DelayRemove(float _existTime)

@@ -556,17 +556,17 @@ public class Plant : Entity
     public void DieBySquish()
     {
         // 拍扁植物生成
-        Plant SquashPlant = PoolManager.Instance.GetObj(PlantManager.Instance.GetPlantByType(plantType)).GetComponent<Plant>();
-        SquashPlant.InitSrAndSort();
-        SquashPlant.SetSrArrayMostBack();
-        SquashPlant.TranslationToDisable();
+        Plant squashedPlant = PoolManager.Instance.GetObj(PlantManager.Instance.GetPlantByType(plantType)).GetComponent<Plant>();
+        squashedPlant.InitSrAndSort();
+        squashedPlant.SetSrArrayMostBack();
+        squashedPlant.TranslationToDisable();
 
         // 调整状态
-        SquashPlant.transform.localScale = new Vector3(1f, 0.3f);
-        SquashPlant.transform.position = transform.position - new Vector3(0, 0.45f);
+        squashedPlant.transform.localScale = new Vector3(1f, 0.3f);
+        squashedPlant.transform.position = transform.position - new Vector3(0, 0.45f);
 
         // 延时回收
-        SquashPlant.DelayPushSelfToPool(15f);
+        squashedPlant.DelayPushSelfToPool(15f);
 
         Die();
     }

@@ -52,9 +52,9 @@ public class RainbowImitator : RandomBox
         Die();
         // Random.Range with int bounds excludes the maximum, so every index is valid; an empty
         // list makes it fail.
-        int zombieRandomLength = Random.Range(0,becomeZombieList.Count);
+        int zombieRandomIndex = Random.Range(0,becomeZombieList.Count);
         Zombie newZombie =
-            PoolManager.Instance.GetObj(becomeZombieList[zombieRandomLength].gameObject).GetComponent<Zombie>();
+            PoolManager.Instance.GetObj(becomeZombieList[zombieRandomIndex].gameObject).GetComponent<Zombie>();
         // Zombie spawns in this box's lane at the box's position, taking the next spawn order
         // number.
         newZombie.InitZombie(targetCell.point.y,ZombieManager.Instance.CurrentOrderNum,transform.position);

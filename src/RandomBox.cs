@@ -42,8 +42,8 @@ public class RandomBox : Plant
         Cell targetCell = currentCell;
         Die();
         // Upper bound is exclusive, so any entry can be chosen; an empty list would throw.
-        int plantRandomLength = Random.Range(0,becomePlantList.Count);
-        PlantType createPlantType = becomePlantList[plantRandomLength].plantType;
+        int plantRandomIndex = Random.Range(0,becomePlantList.Count);
+        PlantType createPlantType = becomePlantList[plantRandomIndex].plantType;
         PlantManager.Instance.CreatePlant(createPlantType,targetCell);
     }
 

@@ -249,12 +249,12 @@ public class RewardManager : MonoBehaviour
     /// </summary>
     private bool IsPurpleCardShouldUnlock(int _startOrder, int _endOrder)
     {
-        bool flag = true;
+        bool isAllFinished = true;
         for (int i = _startOrder; i < _endOrder + 1; i++)
         {
-            if (i >= AdventureManager.Instance.isChallengFinishList.Count || !AdventureManager.Instance.isChallengFinishList[i]) { flag = false; break; }
+            if (i >= AdventureManager.Instance.isChallengFinishList.Count || !AdventureManager.Instance.isChallengFinishList[i]) { isAllFinished = false; break; }
         }
-        return flag;
+        return isAllFinished;
     }
 
     //按钮监听方法

@@ -75,8 +75,8 @@ public class SpaceAvocado : ShootPlant
             // While awake, any zombie within short range of its lane makes the plant die, which
             // triggers the lunge.
             if(!ZombieManager.Instance.IsHaveZombie()) return;
-            var alwaysZombie = ZombieManager.Instance.GetZombieAndUndertWater(currentCell.point.y, transform.position,shortDetectDis);
-            if(alwaysZombie == null) return;
+            var nearZombie = ZombieManager.Instance.GetZombieAndUndertWater(currentCell.point.y, transform.position,shortDetectDis);
+            if(nearZombie == null) return;
             Die();
         }
 

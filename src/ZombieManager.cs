@@ -542,14 +542,14 @@ public class ZombieManager : MonoBehaviour
         for (int i = 0; i < _createNum; i++)
         {
             int index = UnityEngine.Random.Range(0, 3);
-            GameObject zombieType;
+            GameObject zombiePrefab;
             if (index == 0)
-                zombieType = GameManager.Instance.ZombieConf.duckyTubeZombie;
+                zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeZombie;
             else if (index == 1)
-                zombieType = GameManager.Instance.ZombieConf.duckyTubeConeheadZombie;
+                zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeConeheadZombie;
             else
-                zombieType = GameManager.Instance.ZombieConf.duckyTubeBucketheadZombie;
-            Zombie newZombie = PoolManager.Instance.GetObj(zombieType.gameObject).GetComponent<Zombie>();
+                zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeBucketheadZombie;
+            Zombie newZombie = PoolManager.Instance.GetObj(zombiePrefab.gameObject).GetComponent<Zombie>();
             newZombie.InitZombie(_createLine, Instance.CurrentOrderNum, new Vector3(7, transform.position.y));
             yield return new WaitForSeconds(3f);
         }
@@ -562,15 +562,15 @@ public class ZombieManager : MonoBehaviour
         {
             for (int i = 0; i < CellManager.Instance.waterLineList.Count; i++)
             {
-                GameObject zombieType = null;
+                GameObject zombiePrefab = null;
                 int _r = UnityEngine.Random.Range(0, 3);
                 if (_r == 0)
-                    zombieType = GameManager.Instance.ZombieConf.duckyTubeZombie;
+                    zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeZombie;
                 else if (_r == 1)
-                    zombieType = GameManager.Instance.ZombieConf.duckyTubeConeheadZombie;
+                    zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeConeheadZombie;
                 else
-                    zombieType = GameManager.Instance.ZombieConf.duckyTubeBucketheadZombie;
-                Zombie newZombie = PoolManager.Instance.GetObj(zombieType).GetComponent<Zombie>();
+                    zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeBucketheadZombie;
+                Zombie newZombie = PoolManager.Instance.GetObj(zombiePrefab).GetComponent<Zombie>();
                 newZombie.InitZombie(CellManager.Instance.waterLineList[i], CurrentOrderNum, CellManager.Instance.GetCellByPoint(5, CellManager.Instance.waterLineList[i]).position);
                 newZombie.MoveFromDownToUp(-new Vector3(0, 2.1f), 0.4f, 1, newZombie.transform.position + new Vector3(-0.5f, -2.27f));
             }
