@@ -169,8 +169,8 @@ public class FootballZombie : Zombie
     {
         if (!isSmall)
         {
-            ZombiePart firemanhHeadFallPart = GameObject.Instantiate(GameManager.Instance.ZombieConf.fallFootballhead);
-            firemanhHeadFallPart.InitZombiePart(footballHead.transform.position);
+            ZombiePart footballHeadFallPart = GameObject.Instantiate(GameManager.Instance.ZombieConf.fallFootballhead);
+            footballHeadFallPart.InitZombiePart(footballHead.transform.position);
         }
 
         isHaveHelmetArmor = false;

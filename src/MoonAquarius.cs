@@ -131,15 +131,15 @@ public class MoonAquarius : ProducePlant {
     public override void ProduceStarLight() {
         base.ProduceStarLight();
         
-        var smallStarLight = PoolManager.Instance
+        var moonLight = PoolManager.Instance
             .GetObj(GameManager.Instance.GameConf.moonLight).GetComponent<Sun>();
-        smallStarLight.InitSun();
-        smallStarLight.JumpFrom(transform.position);
+        moonLight.InitSun();
+        moonLight.JumpFrom(transform.position);
         
-        var mediumStarLight = PoolManager.Instance
+        var bigStarLight = PoolManager.Instance
             .GetObj(GameManager.Instance.GameConf.bigStarLight).GetComponent<Sun>();
-        mediumStarLight.InitSun();
-        mediumStarLight.JumpFrom(transform.position);
+        bigStarLight.InitSun();
+        bigStarLight.JumpFrom(transform.position);
 
         AddMoonlight(1);
     }

@@ -243,8 +243,8 @@ public class PoleVaultingZombie : Zombie
     {
         if (!isSmall)
         {
-            ZombiePart _poleVaultingZombieHand = GameObject.Instantiate(GameManager.Instance.ZombieConf.poleVaultingZombieHead);
-            _poleVaultingZombieHand.InitZombiePart(headPart[0].transform.position);
+            ZombiePart _poleVaultingZombieHead = GameObject.Instantiate(GameManager.Instance.ZombieConf.poleVaultingZombieHead);
+            _poleVaultingZombieHead.InitZombiePart(headPart[0].transform.position);
         }
 
         //隐藏并播放切断头的音效

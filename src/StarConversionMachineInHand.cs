@@ -19,13 +19,13 @@ public class StarConversionMachineInHand : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Cell plant = CellManager.Instance.GetCellByMouse();
+        Cell cell = CellManager.Instance.GetCellByMouse();
         // Within 2 units of a cell counts as in range; otherwise the preview stays where it was
         // last shown.
-        if (plant!=null && Vector2.Distance(plant.position, transform.position) < 2)
+        if (cell!=null && Vector2.Distance(cell.position, transform.position) < 2)
         {
             isOutOfRange = false;
-            CreateMachineInCell(plant);
+            CreateMachineInCell(cell);
         }
         else
             isOutOfRange = true;

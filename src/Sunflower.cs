@@ -54,15 +54,15 @@ public class Sunflower : ProducePlant {
     public override void ProduceStarLight() {
         base.ProduceStarLight();
         
-        var smallStarLight = PoolManager.Instance
+        var mediumStarLight = PoolManager.Instance
             .GetObj(GameManager.Instance.GameConf.mediumStarLight).GetComponent<Sun>();
-        smallStarLight.InitSun();
-        smallStarLight.JumpFrom(transform.position);
+        mediumStarLight.InitSun();
+        mediumStarLight.JumpFrom(transform.position);
         
         // Growth stops once 300 is reached, but one addition can overshoot it, for example 290
         // plus a 25-point light gives 315.
         if (SunProduced < 300) {
-            AddSunProduced(smallStarLight.sunPoint);
+            AddSunProduced(mediumStarLight.sunPoint);
         }
     }
 
