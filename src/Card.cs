@@ -341,11 +341,7 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
         InitFallCard();
         //2.停止之前的移动动画
         //防止在cardUIManager中生成上次的卡片移动动画未结束，导致lossyScale的y值一直增大
-        Transform tempTransform = GetComponent<Transform>();
-        if (tempTransform != null)
-        {
-            tempTransform.DOKill();// 强制杀死动画
-        }
+        transform.DOKill();// 强制杀死动画
         transform.position = _startPos;
         // z is forced to -1 after taking the start position.
         transform.position = new Vector3(transform.position.x, transform.position.y, -1f);
@@ -480,8 +476,7 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
         if (CardUIManager.Instance.shovelUI != null && CardUIManager.Instance.shovelUI.gameObject.activeSelf)
         {
             //铲子放回
-            bool isShovelInHand = CardUIManager.Instance.shovelUI.IsShovelInHand;
-            if (isShovelInHand)
+            if (CardUIManager.Instance.shovelUI.IsShovelInHand)
             {
                 CardUIManager.Instance.shovelUI.IsShovelInHand = false;
             }
@@ -489,8 +484,7 @@ public class Card : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler
         if (CardUIManager.Instance.gloveUI != null && CardUIManager.Instance.gloveUI.gameObject.activeSelf)
         {
             //手套放回
-            bool isGloveInHand = CardUIManager.Instance.gloveUI.IsGloveInHand;
-            if (isGloveInHand)
+            if (CardUIManager.Instance.gloveUI.IsGloveInHand)
             {
                 CardUIManager.Instance.gloveUI.IsGloveInHand = false;
             }

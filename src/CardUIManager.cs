@@ -93,8 +93,7 @@ public class CardUIManager : MonoBehaviour
     /// </summary>
     public void CalcSunPointTextPosition()
     {
-        var temp = sunPointText.transform.position;
-        sunPointTextPos = temp;
+        sunPointTextPos = sunPointText.transform.position;
     }
 
     /// <summary>

@@ -268,7 +268,7 @@ public class DancingZombie : Zombie
                 return;
         }
         BackUpDancerZombie zb = PoolManager.Instance.GetObj(GameManager.Instance.ZombieConf.backUpDancerZombie).GetComponent<BackUpDancerZombie>();
-        zb.InitZombie(_lineNum, ZombieManager.Instance.CurrentOrderNum, transform.position + (Vector3)_offsetPos);
+        zb.InitZombie(_lineNum, ZombieManager.Instance.CurrentOrderNum, transform.position + _offsetPos);
         zb.InitZombieByCall(this);
         // Stored by index so CancelLinkWithDancing can null exactly this slot.
         backZombieList[_index] = zb;

@@ -7,20 +7,20 @@ public class FailUI : MonoBehaviour
     Animator anim;
     private void Awake()
     {
-        this.anim = base.GetComponent<Animator>();
+        anim = GetComponent<Animator>();
     }
     void Start()
     {
-        this.Hide();
+        Hide();
     }
     void Hide()
     {
         // Disabling the Animator holds the failure animation until Show enables it again.
-        this.anim.enabled = false;
+        anim.enabled = false;
     }
     public void Show()
     {
-        this.anim.enabled = true;
+        anim.enabled = true;
     }
 
     void ShowFailSettlement()

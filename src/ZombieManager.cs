@@ -549,7 +549,7 @@ public class ZombieManager : MonoBehaviour
                 zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeConeheadZombie;
             else
                 zombiePrefab = GameManager.Instance.ZombieConf.duckyTubeBucketheadZombie;
-            Zombie newZombie = PoolManager.Instance.GetObj(zombiePrefab.gameObject).GetComponent<Zombie>();
+            Zombie newZombie = PoolManager.Instance.GetObj(zombiePrefab).GetComponent<Zombie>();
             newZombie.InitZombie(_createLine, Instance.CurrentOrderNum, new Vector3(7, transform.position.y));
             yield return new WaitForSeconds(3f);
         }
@@ -807,7 +807,7 @@ public class ZombieManager : MonoBehaviour
         for (int i = 0; i < bigWaveNum.Length; i++)
         {
             zombieSlider.maxValue = wave;
-            CreateFlagUI((float)bigWaveNum[i] / (float)(wave - 1));
+            CreateFlagUI((float)bigWaveNum[i] / (wave - 1));
         }
     }
     //生成条幅
