@@ -144,9 +144,9 @@ public class AdventureMenuSceneController : MonoBehaviour
         // example, 5 saved flags and 8 buttons adds 3 locked entries.
         if(AdventureManager.Instance.isAdventureUnlockList.Count < adventureList.Count)
         {
-            int temporary = adventureList.Count - AdventureManager.Instance.isAdventureUnlockList.Count;
+            int differenceNum = adventureList.Count - AdventureManager.Instance.isAdventureUnlockList.Count;
 
-            for(int i = 0;i < temporary ;++i)
+            for(int i = 0;i < differenceNum;++i)
             {
                 AdventureManager.Instance.isAdventureUnlockList.Add(false);
             }

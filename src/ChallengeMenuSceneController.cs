@@ -36,8 +36,8 @@ public class ChallengeMenuSceneController : MonoBehaviour
         // cannot index out of range.
         if(AdventureManager.Instance.isChallengFinishList.Count < challengList.Count)
         {
-            int tempNum = challengList.Count - AdventureManager.Instance.isChallengFinishList.Count;
-            for(int i = 0;i < tempNum;i++)
+            int differenceNum = challengList.Count - AdventureManager.Instance.isChallengFinishList.Count;
+            for(int i = 0;i < differenceNum;i++)
             {
                 AdventureManager.Instance.isChallengFinishList.Add(false);
             }

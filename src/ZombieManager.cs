@@ -841,16 +841,16 @@ public class ZombieManager : MonoBehaviour
         Reward reward = null;
         if (AdventureManager.Instance.isAdventureUnlockList.Count < LVManager.Instance.levelNum + 1)
         {
-            int _num = (LVManager.Instance.levelNum + 1) - AdventureManager.Instance.isAdventureUnlockList.Count;
-            for (int i = 0; i < _num; i++)
+            int _differenceNum = (LVManager.Instance.levelNum + 1) - AdventureManager.Instance.isAdventureUnlockList.Count;
+            for (int i = 0; i < _differenceNum; i++)
             {
                 AdventureManager.Instance.isAdventureUnlockList.Add(false);
             }
         }
         if (AdventureManager.Instance.isChallengFinishList.Count < LVManager.Instance.levelNum + 1)
         {
-            int _num = (LVManager.Instance.levelNum + 1) - AdventureManager.Instance.isChallengFinishList.Count;
-            for (int i = 0; i < _num; i++)
+            int _differenceNum = (LVManager.Instance.levelNum + 1) - AdventureManager.Instance.isChallengFinishList.Count;
+            for (int i = 0; i < _differenceNum; i++)
             {
                 AdventureManager.Instance.isChallengFinishList.Add(false);
             }
